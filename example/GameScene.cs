@@ -67,7 +67,7 @@ public class GameScene
         GameObject pie = new GameObject("Percentage pear");
         pie.AddComponent<Image>();
         scene.percentage = pie.AddComponent<Percentage>();
-        scene.percentage.percentText = Add<TextMesh>("Percentage text", pie.transform);
+        scene.percentage.percentText = Add<TextMesh>("Score", pie.transform);
         scenes.percentagePear = Hidden(pie);
 
         AlphabetScript names = scene.alphabet = Add<AlphabetScript>("Name input", null);

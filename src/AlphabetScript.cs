@@ -72,6 +72,7 @@ public class AlphabetScript : MonoBehaviour
                     Debug.Log(string.Format("GamePad found {0}", testPlayerIndex));
                     playerIndex = testPlayerIndex;
                     playerIndexSet = true;
+                    break;
                 }
             }
         }
@@ -89,7 +90,7 @@ public class AlphabetScript : MonoBehaviour
 
         if (selectOne)
         {
-            if (prevState.DPad.Up == ButtonState.Pressed)
+            if (prevState.DPad.Up == ButtonState.Pressed && state.DPad.Up == ButtonState.Released)
             {
                 selectLetter++;
 
@@ -99,7 +100,7 @@ public class AlphabetScript : MonoBehaviour
                 }
             }
 
-            if (prevState.DPad.Down == ButtonState.Pressed)
+            if (prevState.DPad.Down == ButtonState.Pressed && state.DPad.Down == ButtonState.Released)
             {
                 selectLetter--;
 
@@ -109,7 +110,7 @@ public class AlphabetScript : MonoBehaviour
                 }
             }
 
-            if (prevState.Buttons.A == ButtonState.Pressed)
+            if (prevState.Buttons.A == ButtonState.Pressed && state.Buttons.A == ButtonState.Released)
             {
                 selectOne = false;
                 selectTwo = true;
@@ -118,7 +119,7 @@ public class AlphabetScript : MonoBehaviour
 
         else if (selectTwo)
         {
-            if (prevState.DPad.Up == ButtonState.Released)
+            if (prevState.DPad.Up == ButtonState.Pressed && state.DPad.Up == ButtonState.Released)
             {
                 selectLetter2++;
 
@@ -128,7 +129,7 @@ public class AlphabetScript : MonoBehaviour
                 }
             }
 
-            if (prevState.DPad.Down == ButtonState.Released)
+            if (prevState.DPad.Down == ButtonState.Pressed && state.DPad.Down == ButtonState.Released)
             {
                 selectLetter2--;
 
@@ -138,13 +139,13 @@ public class AlphabetScript : MonoBehaviour
                 }
             }
 
-            if (prevState.Buttons.A == ButtonState.Released)
+            if (prevState.Buttons.A == ButtonState.Pressed && state.Buttons.A == ButtonState.Released)
             {
                 selectTwo = false;
                 selectThree = true;
             }
 
-            if (prevState.Buttons.B == ButtonState.Released)
+            if (prevState.Buttons.B == ButtonState.Pressed && state.Buttons.B == ButtonState.Released)
             {
                 selectOne = true;
                 selectTwo = false;
@@ -153,7 +154,7 @@ public class AlphabetScript : MonoBehaviour
         else if (selectThree)
         {
 
-            if (prevState.DPad.Up == ButtonState.Released)
+            if (prevState.DPad.Up == ButtonState.Pressed && state.DPad.Up == ButtonState.Released)
             {
                 selectLetter3++;
 
@@ -163,7 +164,7 @@ public class AlphabetScript : MonoBehaviour
                 }
             }
 
-            if (prevState.DPad.Down == ButtonState.Released)
+            if (prevState.DPad.Down == ButtonState.Pressed && state.DPad.Down == ButtonState.Released)
             {
                 selectLetter3--;
 
@@ -173,13 +174,13 @@ public class AlphabetScript : MonoBehaviour
                 }
             }
 
-            if (prevState.Buttons.A == ButtonState.Released)
+            if (prevState.Buttons.A == ButtonState.Pressed && state.Buttons.A == ButtonState.Released)
             {
                 selectThree = false;
                 confirmName = true;
             }
 
-            if (prevState.Buttons.B == ButtonState.Released)
+            if (prevState.Buttons.B == ButtonState.Pressed && state.Buttons.B == ButtonState.Released)
             {
                 selectTwo = true;
                 selectThree = false;
@@ -192,7 +193,7 @@ public class AlphabetScript : MonoBehaviour
             finalText.enabled = true;
             finalText.text = "Confirm Name: " + displayText.text + displayText2.text + displayText3.text;
 
-            if (prevState.Buttons.B == ButtonState.Released)
+            if (prevState.Buttons.B == ButtonState.Pressed && state.Buttons.B == ButtonState.Released)
             {
                 confirmation.enabled = false;
                 finalText.enabled = false;
@@ -200,7 +201,7 @@ public class AlphabetScript : MonoBehaviour
                 selectThree = true;
             }
 
-            if (prevState.Buttons.A == ButtonState.Released)
+            if (prevState.Buttons.A == ButtonState.Pressed && state.Buttons.A == ButtonState.Released)
             {
                 player1Ready = true;
             }

@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
                 //delete it
                 Destroy(pears[i]);
             }
-            AddRepearedStat(availablePoints/total, PearPointList.ToArray());
+            AddRepearedStat(availablePoints/total * 100f, PearPointList.ToArray());
 
             //upon complettation of one level move to next level
             StartNewLevel();

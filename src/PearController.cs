@@ -140,6 +140,7 @@ public class PearController : MonoBehaviour
                 DisablePear();
                 StopAllCoroutines();//stop any coroutine
                 GameManager.Instance.SaveAndExitLevel();//save and try to exit lecel
+                break;
             }
         }
     }

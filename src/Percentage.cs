@@ -14,12 +14,12 @@ public class Percentage : MonoBehaviour
     void Start()
     {   
         totalPossibleScore = numberOfPears * 100f;
-        percentage = playerScore / totalPossibleScore;
     }
 
     void Update()
     {
         playerScore = GameManager.Instance.GetScore();
+        percentage = playerScore / totalPossibleScore;
         GetComponent<Image>().fillAmount = fill;
         percentText.text = playerScore.ToString();
         if (fill < percentage)
