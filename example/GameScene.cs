@@ -83,7 +83,10 @@ public class GameScene
         names.p2FinalText.enabled = false;
         names.confirmation = Add<Image>("P1 confirmation", names.transform);
         names.confirmation2 = Add<Image>("P2 confirmation", names.transform);
-        names.scoreBoard = Hidden(Make("Scoreboard", names.transform, Vector3.zero));
+        Scoreboard board = Add<Scoreboard>("Scoreboard", names.transform);
+        board.alphabetScript = names;
+        board.scoreText = board.gameObject.AddComponent<TextMeshProUGUI>();
+        names.scoreBoard = Hidden(board.gameObject);
         scenes.nameInputSystem = Hidden(names.gameObject);
 
         TitlescreenMusicController music = Add<TitlescreenMusicController>("Title music", null);

@@ -94,6 +94,14 @@ public class SceneManager : MonoBehaviour
                 currentScene = "Countdown";
             }
         }
+
+        if (currentScene == "NameInput")
+        {
+            if (nameInputSystem.GetComponent<AlphabetScript>().confirmed)
+            {
+                currentScene = "Leaderboard";
+            }
+        }
     }
 
     IEnumerator WaitForCountdown()
