@@ -121,6 +121,10 @@ public class SceneManager : MonoBehaviour
         timer.SetActive(true);
         centreLine.SetActive(true);
         yield return new WaitForSeconds(20f);
+        while (!timer.GetComponent<Timer>().done)//until the timer has shown 0
+        {
+            yield return null;
+        }
         centreLine.SetActive(false);
         timer.SetActive(false);
 

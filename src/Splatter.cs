@@ -14,8 +14,6 @@ public class Splatter : MonoBehaviour
     
     void Start()
     {
-        vfx.SetVector3("LineStart", lineStart);
-        vfx.SetVector3("LineEnd", lineEnd);
     }
 
     void Update()
@@ -24,6 +22,8 @@ public class Splatter : MonoBehaviour
         // here.
         lineStart = pear.points[0].transform.position;
         lineEnd = pear.points[pear.points.Length - 1].transform.position;
+        vfx.SetVector3("LineStart", lineStart);
+        vfx.SetVector3("LineEnd", lineEnd);
 
         Debug.DrawLine(lineStart, lineEnd, Color.red);
 
