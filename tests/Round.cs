@@ -20,11 +20,21 @@ public class Round
     public GameScene scene;
     public List<string> lines = new List<string>();
 
-    public Round(string dataFolder = null)
+    public XInputTestCS cube;
+
+    public Round(string dataFolder = null, bool padTest = false)
     {
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataFolder ?? Directory.CreateTempSubdirectory().FullName);
         Engine.output = lines.Add;
-        scene = GameScene.Build();
+        if (padTest)
+        {
+            cube = GameScene.BuildPadTest();
+        }
+        else
+        {
+            scene = GameScene.Build();
+        }
+        lines.Clear();
     }
 
     public void Play(string script)
@@ -52,5 +62,10 @@ public class Round
     public float When(string text)
     {
         return float.Parse(lines.First(line => line.EndsWith(" " + text)).Split(' ')[0], CultureInfo.InvariantCulture);
+    }
+
+    public float Gap(string first, string then)
+    {
+        return When(then) - When(first);
     }
 }

@@ -305,6 +305,11 @@ namespace UnityEngine
             set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
+        public Transform Find(string name)
+        {
+            return children.FirstOrDefault(child => child.name == name);
+        }
+
         // Keeps the world position and rotation, as Unity does
         public void SetParent(Transform newParent)
         {
