@@ -9,6 +9,7 @@ public class ScoringTests
         Round round = new Round();
         round.Play(Round.Ready + Round.Join + "6 pad1.A 0");
         Assert.Equal(1, round.Count("sound Positive at (0.00, 0.00, 0.00)"));
+        Assert.Equal(100, round.scene.gameManager.GetScore());
         Assert.True(round.scene.pears[0] == null && round.scene.pears[1] == null);
         GameObject[] pears = GameObject.FindGameObjectsWithTag("Pear");
         Assert.Equal(2, pears.Length);

@@ -12,14 +12,7 @@ namespace TMPro
         public string text
         {
             get => current;
-            set
-            {
-                if (value != current)
-                {
-                    Engine.Show(name + " text: " + value);
-                }
-                current = value;
-            }
+            set => current = Engine.Text(this, current, value);
         }
     }
 }

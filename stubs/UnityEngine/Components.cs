@@ -84,14 +84,7 @@ namespace UnityEngine
         public string text
         {
             get => current;
-            set
-            {
-                if (value != current)
-                {
-                    Engine.Show(name + " text: " + value);
-                }
-                current = value;
-            }
+            set => current = Engine.Text(this, current, value);
         }
     }
 

@@ -152,6 +152,16 @@ namespace UnityEngine
             output(Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " " + line);
         }
 
+        // A text on show: printed when it changes
+        internal static string Text(Component owner, string current, string value)
+        {
+            if (value != current)
+            {
+                Show(owner.name + " text: " + value);
+            }
+            return value;
+        }
+
         // Debug.Log and print: a message repeated frame after frame is printed once
         internal static void Log(string line)
         {
