@@ -43,15 +43,12 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             GameObject go = (GameObject)obj;
-            foreach (GameObject g in go.Tree().ToArray())
+            foreach (GameObject g in go.Tree())
             {
                 g.dead = true;
                 Engine.scene.Remove(g);
-                foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>())
-                {
-                    Engine.Stop(b);
-                }
             }
+            go.StopCoroutines();
             go.transform.parent?.children.Remove(go.transform);
         }
 
@@ -110,13 +107,15 @@ namespace UnityEngine
                 Engine.Wake(this);
                 return;
             }
-            // Coroutines end when their object is deactivated
-            foreach (GameObject go in Tree())
+            StopCoroutines();
+        }
+
+        // Coroutines end when their object is deactivated or destroyed
+        internal void StopCoroutines()
+        {
+            foreach (MonoBehaviour b in Tree().SelectMany(go => go.components.OfType<MonoBehaviour>()))
             {
-                foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>())
-                {
-                    Engine.Stop(b);
-                }
+                Engine.Stop(b);
             }
         }
 
