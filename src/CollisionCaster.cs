@@ -41,6 +41,10 @@ public class CollisionCaster : MonoBehaviour
                 isConnected = true;//set is connected to true
                 Debug.DrawLine(transform.position, transform.position + transform.forward * raycastDistance, raycastColorComplete);
             }
+            else
+            {
+                isConnected = false;//its own half is in the way
+            }
         }
         else
         {
@@ -52,6 +56,10 @@ public class CollisionCaster : MonoBehaviour
             if (hit.transform.root != transform.root)//if the collisions is not its self
             {
                 isSkinConnected = true;//set skin is connected to true
+            }
+            else
+            {
+                isSkinConnected = false;
             }
         }
         else//else

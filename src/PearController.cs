@@ -90,7 +90,7 @@ public class PearController : MonoBehaviour
                     if(state.Triggers.Right > 0.1f)//if the controller is being pressed
                     {
                         Debug.Log("Charge Started!");
-                        if (chargeTimmer > 0.01f)
+                        if (chargeTimmer >= 0.01f)
                         {
                             //trigger vibration
                             ToggleVibration((PlayerIndex)controllerIndex, chargePower, chargePower);

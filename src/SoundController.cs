@@ -58,6 +58,7 @@ public class SoundController : MonoBehaviour
                     pooledAudioSource.Enqueue(activePooledAudioSource[i]);
                     activePooledAudioSource[i].gameObject.SetActive(false);
                     activePooledAudioSource.RemoveAt(i);
+                    i--;//the next source now stands at i
                 }
             }
         }

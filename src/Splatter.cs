@@ -11,6 +11,7 @@ public class Splatter : MonoBehaviour
     public int Force;
     public PearController pear;
     public UnityEngine.VFX.VisualEffect vfx;
+    bool wasGameActive = true;
     
     void Start()
     {
@@ -27,10 +28,11 @@ public class Splatter : MonoBehaviour
 
         Debug.DrawLine(lineStart, lineEnd, Color.red);
 
-        if (!GameManager.Instance.isGameActive)
+        if (!GameManager.Instance.isGameActive && wasGameActive)//play once when the game stops
         {
             vfx.Play();
         }
+        wasGameActive = GameManager.Instance.isGameActive;
 
     }
 }

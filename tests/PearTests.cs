@@ -75,5 +75,14 @@ public class PearTests
         round.Play("4 pad1.RT 1\n4.5 pad1.RT 0\n4.8 pad1.A 0");
         Assert.Equal(new Vector3(-0.2f, 0, 0), vfx.GetVector3("LineStart"));
         Assert.Equal(new Vector3(0.2f, 0, 0), vfx.GetVector3("LineEnd"));
+
+        // while the game stays stopped, the effect is played once
+        round.scene.gameManager.isGameActive = false;
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Step();
+            Debug.Log("frame");
+        }
+        Assert.Equal(1, round.Count("Splatter VFX played"));
     }
 }
