@@ -96,7 +96,7 @@ public class GameManager : MonoBehaviour
             PearController temp;
             List<Transform> PearPointList = new List<Transform>();
             float total = 0;
-            float availablePoints = 0;
+            float connectedPoints = 0;
             for (int i = 0; i < pears.Length; i++)
             {
                 temp = pears[i].GetComponent<PearController>();
@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour
                 {
                     if(temp.points[j].IsConnected)
                     {
-                        availablePoints++;
+                        connectedPoints++;
                         //hide the connected point
                         temp.points[j].gameObject.SetActive(false);
                     }
@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
                 //delete it
                 Destroy(pears[i]);
             }
-            AddRepearedStat(availablePoints/total * 100f, PearPointList.ToArray());
+            AddRepearedStat(connectedPoints/total * 100f, PearPointList.ToArray());
 
             //upon complettation of one level move to next level
             StartNewLevel();

@@ -22,7 +22,7 @@ public class PearController : MonoBehaviour
     Vector3 startingPosition;
 
     //charge state
-    float chargeTimmer = 0;
+    float chargeTimer = 0;
     float chargePower = 0;//0-1
 
     bool isMoving = false;
@@ -36,7 +36,7 @@ public class PearController : MonoBehaviour
     {
         StopAllCoroutines();
         ToggleVibration((PlayerIndex)controllerIndex, 0, 0);
-        chargeTimmer = 0;
+        chargeTimer = 0;
         chargePower = 0;
         
     }
@@ -72,7 +72,7 @@ public class PearController : MonoBehaviour
             //if the controller is connected
             if (state.IsConnected)
             {
-                if(chargeTimmer >= GameManager.Instance.maxChargeTime)//if the player had overcharged
+                if(chargeTimer >= GameManager.Instance.maxChargeTime)//if the player had overcharged
                 {//special effect and spinout
                     isPearAbleToMove = false;
                     Debug.Log(gameObject.name + " Overcharged");
@@ -90,26 +90,26 @@ public class PearController : MonoBehaviour
                     if(state.Triggers.Right > 0.1f)//if the controller is being pressed
                     {
                         Debug.Log("Charge Started!");
-                        if (chargeTimmer >= 0.01f)
+                        if (chargeTimer >= 0.01f)
                         {
                             //trigger vibration
                             ToggleVibration((PlayerIndex)controllerIndex, chargePower, chargePower);
 
-                            chargeTimmer += Time.deltaTime;//add o charge
+                            chargeTimer += Time.deltaTime;//add o charge
                         }
                         else
                         {
                             //start charge anim time
                             StartCoroutine(PowerLerp(GameManager.Instance.maxChargeTime));
-                            chargeTimmer += 0.01f;
+                            chargeTimer += 0.01f;
 
                         }
                     }
-                    else if (chargeTimmer > 0)//if there is a charge
+                    else if (chargeTimer > 0)//if there is a charge
                     {
                         //reset vibration
                         ToggleVibration((PlayerIndex)controllerIndex, 0, 0);
-                        chargeTimmer = 0;
+                        chargeTimer = 0;
                         StopAllCoroutines();//stop the old Ienuumerator;
                         StartCoroutine(MoveTowardsCentre(GameManager.Instance.maxInMovementTime));//start the lerping function
                         isPearAbleToMove = false;
@@ -119,7 +119,7 @@ public class PearController : MonoBehaviour
                     {
                         //reset charge and stop vibration 
                         ToggleVibration((PlayerIndex)controllerIndex, 0, 0);
-                        chargeTimmer = 0;
+                        chargeTimer = 0;
                         StopAllCoroutines();//stop the old Ienuumerator;
                     }
                     //free spin

@@ -35,7 +35,7 @@ public class SceneManager : MonoBehaviour
             if (value == "Game")
             {
                 print("GAME");
-                StartCoroutine(TwentySecDiversifier());
+                StartCoroutine(WaitGameTime());
             }
 
 
@@ -115,7 +115,7 @@ public class SceneManager : MonoBehaviour
 
     }
 
-    IEnumerator TwentySecDiversifier()
+    IEnumerator WaitGameTime()
     {
         print("ends in 20 sec");
         timer.SetActive(true);
