@@ -34,7 +34,7 @@ public class CollisionCaster : MonoBehaviour
 
     void Update()
     {//preform a raycast to gater gather results
-        if (Physics.Raycast(transform.position, transform.forward, out hit, raycastDistance, (int)pearLayer))//if contact the pear layer
+        if (Physics.Raycast(transform.position, transform.forward, out hit, raycastDistance, pearLayer))//if contact the pear layer
         {
             if (hit.transform.root != transform.root)//if the collisions is not its self
             {
@@ -51,7 +51,7 @@ public class CollisionCaster : MonoBehaviour
             isConnected = false;//set is connected to false
             Debug.DrawLine(transform.position, transform.position + transform.forward * raycastDistance, raycastColor);
         }
-        if (Physics.Raycast(transform.position, transform.forward, out hit, raycastDistance, (int)pearSkinLayer))//if contact the pear skin layer
+        if (Physics.Raycast(transform.position, transform.forward, out hit, raycastDistance, pearSkinLayer))//if contact the pear skin layer
         {
             if (hit.transform.root != transform.root)//if the collisions is not its self
             {

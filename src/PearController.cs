@@ -80,7 +80,7 @@ public class PearController : MonoBehaviour
                     //stop vibration
                     ResetPear();//reset/stop the pear from moving                                
                     //play soundeffect here
-                    SoundController.Instance.PlaySoundEffect(new Vector3(0f,0f,0f), "Feedback", "Spinout");//play spinout sound
+                    SoundController.Instance.PlaySoundEffect(Vector3.zero, "Feedback", "Spinout");//play spinout sound
                     StartCoroutine(MoveDelay(GameManager.Instance.spinOutDelay));//start the spin out/move delay functionalites
 
 
@@ -189,7 +189,7 @@ public class PearController : MonoBehaviour
     {
         float time = 0;
         //play spin out sound
-        SoundController.Instance.PlaySoundEffect(new Vector3(0f, 0f, 0f), "Feedback", "Spinout");//play spinout sound
+        SoundController.Instance.PlaySoundEffect(Vector3.zero, "Feedback", "Spinout");//play spinout sound
 
         while (time < maxTime)
         {
